@@ -1,0 +1,4 @@
+/// <summary>
+/// Event payload made of a single int.
+/// </summary>
+public delegate void EventWithInt(int pMsg);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Event that carries no arguments.
+/// </summary>
+public delegate void EventWithNoArgs();

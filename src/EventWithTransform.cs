@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Event payload made of a Transform.
+/// </summary>
+public delegate void EventWithTransform(Transform pMsg);
