@@ -49,6 +49,7 @@ class CrossBus : MoldBase
     {
         if (!_frist)
         {
+            _frist = true;
             // Next(0, 1) always returns 0, so the first car always starts in lane 0.
             _pos[0, 0] = ra.Next(0, 1);
             _pos[0, 1] = 4;

@@ -282,7 +282,7 @@ public class MoldPreview : MoldBase
         if (sceneFun != null)
             sceneFun(mapCache);
 
-        if (gameover_index == 45)
+        if (gameover_index == 2 * height - 1)
         {
             Color alpha = new Color(0, 0, 0, 1.0f);
             Singleton<PlayManager>.Instance.UpdateGameOver(0, alpha);

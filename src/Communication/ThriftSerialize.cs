@@ -1,6 +1,8 @@
 using System.IO;
+using System.Threading;
+using Thrift;
 using Thrift.Protocol;
-using Thrift.Transport;
+using Thrift.Transport.Client;
 
 using TCompactProtocol = Thrift.Protocol.TCompactProtocol;
 
@@ -28,9 +30,9 @@ namespace Communication
             // the first allocation and grows as needed.
             using (var stream = new MemoryStream(64))
             {
-                TStreamTransport transport = new TStreamTransport(null, stream);
+                TStreamTransport transport = new TStreamTransport(null, stream, new TConfiguration());
                 TProtocol protocol = new TCompactProtocol(transport);
-                tbase.Write(protocol);
+                tbase.WriteAsync(protocol, CancellationToken.None).Wait();
 
                 var ret = new byte[stream.Length];
                 // Rewind before reading, since writing leaves the position at the end and Read
@@ -59,9 +61,9 @@ namespace Communication
                 stream.Write(bytes, 0, bytes.Length);
                 // Rewind so Read starts at the first byte instead of the end just written.
                 stream.Position = 0;
-                var trans = new TStreamTransport(stream, null);
+                var trans = new TStreamTransport(stream, null, new TConfiguration());
                 var pro = new TCompactProtocol(trans);
-                tbase.Read(pro);
+                tbase.ReadAsync(pro, CancellationToken.None).Wait();
 
             }
 

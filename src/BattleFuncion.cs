@@ -1,0 +1,7 @@
+public class BattleFuncion
+{
+    public static void SetRandomSeed(int seed)
+    {
+        UnityEngine.Random.InitState(seed);
+    }
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// One shared instance of T, created on first access.
+/// </summary>
+public class Singleton<T> where T : new()
+{
+    private static T _instance;
+
+    public static T Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = new T();
+            }
+            return _instance;
+        }
+    }
+}
