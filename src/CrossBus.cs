@@ -53,10 +53,10 @@ class CrossBus : MoldBase
             // Next(0, 1) always returns 0, so the first car always starts in lane 0.
             _pos[0, 0] = ra.Next(0, 1);
             _pos[0, 1] = 4;
+            scoreFun(0, 0);
         }
         _stop = !_stop;
         StartOrStop(_stop);
-        scoreFun(0, 0);
     }
 
     public override void Left(bool state)

@@ -23,7 +23,10 @@ namespace UnityEngine
                 return;
             }
             awoken = true;
-            Host.live.Add(this);
+            if (Method("Start") != null || Method("Update") != null)
+            {
+                Host.live.Add(this);
+            }
             Call("Awake");
         }
 
@@ -37,9 +40,9 @@ namespace UnityEngine
 
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
-        internal void Call(string method)
+        // The engine calls these by name, private ones included.
+        MethodInfo Method(string method)
         {
-            // The engine calls these by name, private ones included.
             string key = GetType().FullName + "." + method;
             MethodInfo info;
             if (!methods.TryGetValue(key, out info))
@@ -50,6 +53,12 @@ namespace UnityEngine
                 }
                 methods[key] = info;
             }
+            return info;
+        }
+
+        internal void Call(string method)
+        {
+            MethodInfo info = Method(method);
             if (info != null)
             {
                 info.Invoke(this, null);

@@ -1,0 +1,139 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static GameFixture;
+
+/// <summary>PanelManager, UILogicBase and UILogicManager on the started scene.</summary>
+[Collection("game")]
+public class PanelTests
+{
+    static Transform UIParent { get { return GameObject.Find("UIRoot_uipkg/Camera/UIParent").transform; } }
+
+    public PanelTests(GameFixture game)
+    {
+    }
+
+    [Fact]
+    public void PanelsAreCreatedShownHiddenAndClosedByTheirLogic()
+    {
+        PanelManager.Instance.CreatePanel(EUILogicType.GMUI);
+        Assert.True(PanelManager.Instance.GetPanelState("GMUI"));
+        Assert.Same(GMUI.Instance, UILogicManager.GetUILogic(EUILogicType.GMUI));
+        Assert.Same(UIParent.Find("GMUI").gameObject, GMUI.Instance.gameObject);
+        PanelManager.Instance.HidePanel("GMUI");
+        Assert.False(PanelManager.Instance.GetPanelState("GMUI"));
+        PanelManager.Instance.ShowPanel("GMUI");
+        Assert.True(PanelManager.Instance.GetPanelState("GMUI"));
+        GMUI.Instance.CloseUI();
+        Run(1);
+        Assert.Null(UIParent.Find("GMUI"));
+        Assert.False(PanelManager.Instance.GetPanelState("GMUI"));
+        Assert.Null(GMUI.Instance.gameObject);
+    }
+
+    [Fact]
+    public void AnExistingPanelIsShownAgainNotMadeTwice()
+    {
+        int calls = 0;
+        PanelManager.Instance.CreatePanel("GMUI", delegate () { calls++; });
+        PanelManager.Instance.HidePanel("GMUI");
+        PanelManager.Instance.CreatePanel("GMUI", delegate () { calls++; });
+        Assert.Equal(2, calls);
+        Assert.True(PanelManager.Instance.GetPanelState("GMUI"));
+        int count = 0;
+        for (int i = 0; i < UIParent.childCount; i++)
+        {
+            count += UIParent.GetChild(i).name == "GMUI" ? 1 : 0;
+        }
+        Assert.Equal(1, count);
+        PanelManager.Instance.ForceCLosePanel("GMUI");
+        Run(1);
+        Assert.Null(UIParent.Find("GMUI"));
+    }
+
+    [Fact]
+    public void AFadeListPanelFadesInAndGoesOnlyAfterItsTweenTime()
+    {
+        PanelManager.Instance.CreatePanel(EUILogicType.MessageBoxUI);
+        Transform panel = UIParent.Find("MessageBoxUI");
+        Run(15);
+        Assert.Equal(0.5f, panel.GetComponent<TweenAlpha>().value, 1);
+        PanelManager.Instance.ClosePanel(EUILogicType.MessageBoxUI);
+        Assert.False(panel.Find("bg").gameObject.activeSelf);
+        Run(15);
+        Assert.NotNull(UIParent.Find("MessageBoxUI"));
+        Run(20);
+        Assert.Null(UIParent.Find("MessageBoxUI"));
+    }
+
+    [Fact]
+    public void ClosingAllButLoadingKeepsLoadingUIAndClosingAllKeepsNone()
+    {
+        Transform saved = PanelManager.Instance.parent;
+        GameObject other = new GameObject("OtherParent");
+        PanelManager.Instance.parent = other.transform;
+        try
+        {
+            PanelManager.Instance.CreatePanel(EUILogicType.LoadingUI);
+            PanelManager.Instance.CreatePanel(EUILogicType.GMUI);
+            PanelManager.Instance.CloseAllPanelNotLoading();
+            Run(1);
+            Assert.Equal(1, other.transform.childCount);
+            Assert.True(PanelManager.Instance.GetPanelState("LoadingUI"));
+            PanelManager.Instance.CloseAllPanel();
+            Run(1);
+            Assert.Equal(0, other.transform.childCount);
+        }
+        finally
+        {
+            PanelManager.Instance.parent = saved;
+            Object.Destroy(other);
+        }
+    }
+
+    [Fact]
+    public void TipPanelsAndCameraRendersLiveOutsideThePanelParent()
+    {
+        int calls = 0;
+        PanelManager.Instance.CreateTipPanel("HeroBodyRenderUI", delegate () { calls++; });
+        PanelManager.Instance.CreateTipPanel("HeroBodyRenderUI", delegate () { calls++; });
+        Assert.Equal(2, calls);
+        PanelManager.Instance.ClosePanel("HeroBodyRenderUI");
+        Run(1);
+        GameObject tip = GameObject.Find("UIRoot_uipkg/Camera/UITips/HeroBodyRenderUI");
+        Assert.NotNull(tip);
+        Assert.Null(GameObject.Find("HeroBodyRenderUI"));
+
+        PanelManager.Instance.CreateCameraRender("HeroBodyRenderUI");
+        PanelManager.Instance.CreateCameraRender("HeroBodyRenderUI", delegate () { calls++; });
+        Assert.Equal(3, calls);
+        Assert.Equal(1, Host.Roots.Count(o => o.name == "HeroBodyRenderUI"));
+        PanelManager.Instance.CloseOther("HeroBodyRenderUI");
+        Object.Destroy(tip);
+        Run(1);
+        Assert.Null(GameObject.Find("HeroBodyRenderUI"));
+        Assert.Null(GameObject.Find("UIRoot_uipkg/Camera/UITips/HeroBodyRenderUI"));
+    }
+
+    [Fact]
+    public void UILogicManagerGivesNullWithAnErrorForALogicItLacks()
+    {
+        Assert.Same(LoginUI.Instance, UILogicManager.GetUILogic("LoginUI"));
+        StringWriter log = new StringWriter();
+        TextWriter error = System.Console.Error;
+        System.Console.SetError(log);
+        try
+        {
+            Assert.Null(UILogicManager.GetUILogic("NoSuchUI"));
+            Assert.Null(UILogicManager.GetUILogic(EUILogicType.MenuUI));
+            Assert.Null(UILogicManager.GetUILogic(""));
+        }
+        finally
+        {
+            System.Console.SetError(error);
+        }
+        Assert.Contains("notfindNoSuchUI", log.ToString());
+        Assert.Contains("name =null", log.ToString());
+    }
+}
