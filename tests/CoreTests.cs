@@ -7,10 +7,12 @@ public class CoreTests
     public void ATimerTicksOnItsIntervalAndCanBeDisposedInsideItsTick()
     {
         TimerManager timers = new TimerManager();
-        int once = 0, looped = 0, disposed = 0;
+        int once = 0, looped = 0, disposed = 0, other = 0;
+        TimerTickCallback later = t => other++;
         timers.Schedule(0.5f, t => once++, false);
         timers.Schedule(0.2f, t => looped++, true);
-        timers.Schedule(0.1f, t => { disposed++; timers.Dispose(t.onTimerTick); }, true);
+        timers.Schedule(0.1f, t => { disposed++; timers.Dispose(t.onTimerTick); timers.Dispose(later); }, true);
+        timers.Schedule(0.1f, later, true);
         for (int i = 0; i < 10; i++)
         {
             timers.Update(0.1f);
@@ -18,6 +20,7 @@ public class CoreTests
         Assert.Equal(1, once);
         Assert.Equal(5, looped);
         Assert.Equal(1, disposed);
+        Assert.Equal(0, other);
     }
 
     [Fact]
