@@ -174,19 +174,7 @@ namespace UnityEngine
             {
                 ((GameObject)target).DestroyNow();
             }
-            else if (target is Component && !target.destroyed)
-            {
-                if (target is MonoBehaviour)
-                {
-                    ((MonoBehaviour)target).CallDestroy();
-                }
-                ((Component)target).gameObject.components.Remove((Component)target);
-                target.destroyed = true;
-            }
-            else
-            {
-                target.destroyed = true;
-            }
+            target.destroyed = true;
         }
     }
 }

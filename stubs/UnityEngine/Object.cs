@@ -48,26 +48,18 @@ namespace UnityEngine
             return ReferenceEquals(obj, null) || obj.destroyed;
         }
 
-        /// <summary>Clones a GameObject tree (or the tree of a component) into the scene's root.</summary>
+        /// <summary>Clones a GameObject tree into the scene's root.</summary>
         public static T Instantiate<T>(T original) where T : Object
         {
             GameObject source = original as GameObject;
-            if (source == null && original is Component)
-            {
-                source = ((Component)(Object)original).gameObject;
-            }
             if (source == null)
             {
-                throw new ArgumentException("Instantiate takes a GameObject or a component");
+                throw new ArgumentException("Instantiate takes a GameObject");
             }
             GameObject clone = source.Clone(null);
             clone.name = source.name + "(Clone)";
             Host.roots.Add(clone);
             clone.AwakeTree();
-            if (original is Component)
-            {
-                return clone.GetComponent(original.GetType()) as T;
-            }
             return clone as T;
         }
 
@@ -86,13 +78,8 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         private bool _active = true;
-        internal bool inScene;
         public int layer;
         public Transform transform { get; private set; }
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name) : this(name, true)
         {
@@ -109,8 +96,6 @@ namespace UnityEngine
                 Host.roots.Add(this);
             }
         }
-
-        public GameObject gameObject { get { return this; } }
 
         public bool activeSelf { get { return _active; } }
 
