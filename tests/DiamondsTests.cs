@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -122,19 +121,9 @@ public class DiamondsTests
     [Fact]
     public void ALostBallEndsTheGameWithTheCurtainSoundAndAnAd()
     {
-        StringWriter log = new StringWriter();
-        System.IO.TextWriter error = System.Console.Error;
-        System.Console.SetError(log);
-        try
-        {
-            LoseBall();
-        }
-        finally
-        {
-            System.Console.SetError(error);
-        }
+        string log = Logged(LoseBall);
         Assert.Contains("gameover_soundpkg", Sounds());
-        Assert.Contains("SDKManager: an ad was requested", log.ToString());
+        Assert.Contains("SDKManager: an ad was requested", log);
         Assert.True(Singleton<GameData>.Instance.scores[moldType.diamonds] >= Score());
 
         // The curtain fills the board from the bottom, then clears it from the top.

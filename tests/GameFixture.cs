@@ -100,6 +100,23 @@ public class GameFixture
         return Host.Roots.Select(o => o.GetComponent<AudioSource>()).Where(s => s != null && s.isPlaying).Select(s => s.clip.name).ToList();
     }
 
+    /// <summary>The Debug lines written while the action runs.</summary>
+    public static string Logged(Action action)
+    {
+        StringWriter log = new StringWriter();
+        TextWriter error = Console.Error;
+        Console.SetError(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetError(error);
+        }
+        return log.ToString();
+    }
+
     public static int Score()
     {
         return int.Parse(Label("ground/score/value"));

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -120,20 +119,13 @@ public class PanelTests
     public void UILogicManagerGivesNullWithAnErrorForALogicItLacks()
     {
         Assert.Same(LoginUI.Instance, UILogicManager.GetUILogic("LoginUI"));
-        StringWriter log = new StringWriter();
-        TextWriter error = System.Console.Error;
-        System.Console.SetError(log);
-        try
+        string log = Logged(() =>
         {
             Assert.Null(UILogicManager.GetUILogic("NoSuchUI"));
             Assert.Null(UILogicManager.GetUILogic(EUILogicType.MenuUI));
             Assert.Null(UILogicManager.GetUILogic(""));
-        }
-        finally
-        {
-            System.Console.SetError(error);
-        }
-        Assert.Contains("notfindNoSuchUI", log.ToString());
-        Assert.Contains("name =null", log.ToString());
+        });
+        Assert.Contains("notfindNoSuchUI", log);
+        Assert.Contains("name =null", log);
     }
 }
