@@ -38,12 +38,12 @@ namespace UnityEngine
             }
         }
 
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(System.Type, string), MethodInfo> methods = new Dictionary<(System.Type, string), MethodInfo>();
 
         // The engine calls these by name, private ones included.
         MethodInfo Method(string method)
         {
-            string key = GetType().FullName + "." + method;
+            (System.Type, string) key = (GetType(), method);
             MethodInfo info;
             if (!methods.TryGetValue(key, out info))
             {
