@@ -67,6 +67,17 @@ public class PanelTests
     }
 
     [Fact]
+    public void ClosingWaitLoadingUIOnlyHidesIt()
+    {
+        PanelManager.Instance.CreatePanel(EUILogicType.WaitLoadingUI);
+        PanelManager.Instance.ClosePanel("WaitLoadingUI");
+        Run(1);
+        Assert.False(UIParent.Find("WaitLoadingUI").gameObject.activeSelf);
+        PanelManager.Instance.ForceCLosePanel("WaitLoadingUI");
+        Run(1);
+    }
+
+    [Fact]
     public void ClosingAllButLoadingKeepsLoadingUIAndClosingAllKeepsNone()
     {
         Transform saved = PanelManager.Instance.parent;
@@ -95,24 +106,24 @@ public class PanelTests
     public void TipPanelsAndCameraRendersLiveOutsideThePanelParent()
     {
         int calls = 0;
-        PanelManager.Instance.CreateTipPanel("HeroBodyRenderUI", delegate () { calls++; });
-        PanelManager.Instance.CreateTipPanel("HeroBodyRenderUI", delegate () { calls++; });
+        PanelManager.Instance.CreateTipPanel("TestRender", delegate () { calls++; });
+        PanelManager.Instance.CreateTipPanel("TestRender", delegate () { calls++; });
         Assert.Equal(2, calls);
-        PanelManager.Instance.ClosePanel("HeroBodyRenderUI");
+        PanelManager.Instance.ClosePanel("TestRender");
         Run(1);
-        GameObject tip = GameObject.Find("UIRoot_uipkg/Camera/UITips/HeroBodyRenderUI");
+        GameObject tip = GameObject.Find("UIRoot_uipkg/Camera/UITips/TestRender");
         Assert.NotNull(tip);
-        Assert.Null(GameObject.Find("HeroBodyRenderUI"));
+        Assert.Null(GameObject.Find("TestRender"));
 
-        PanelManager.Instance.CreateCameraRender("HeroBodyRenderUI");
-        PanelManager.Instance.CreateCameraRender("HeroBodyRenderUI", delegate () { calls++; });
+        PanelManager.Instance.CreateCameraRender("TestRender");
+        PanelManager.Instance.CreateCameraRender("TestRender", delegate () { calls++; });
         Assert.Equal(3, calls);
-        Assert.Equal(1, Host.Roots.Count(o => o.name == "HeroBodyRenderUI"));
-        PanelManager.Instance.CloseOther("HeroBodyRenderUI");
+        Assert.Equal(1, Host.Roots.Count(o => o.name == "TestRender"));
+        PanelManager.Instance.CloseOther("TestRender");
         Object.Destroy(tip);
         Run(1);
-        Assert.Null(GameObject.Find("HeroBodyRenderUI"));
-        Assert.Null(GameObject.Find("UIRoot_uipkg/Camera/UITips/HeroBodyRenderUI"));
+        Assert.Null(GameObject.Find("TestRender"));
+        Assert.Null(GameObject.Find("UIRoot_uipkg/Camera/UITips/TestRender"));
     }
 
     [Fact]
