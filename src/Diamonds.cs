@@ -109,6 +109,10 @@ class Diamonds : MoldBase
 
     public override void Right(bool state)
     {
+        if (_stop)
+        {
+            return;
+        }
         if (state)
         {
             _press_state = pressType.press_right;
@@ -121,6 +125,11 @@ class Diamonds : MoldBase
 
     void right()
     {
+        if (_stop)
+        {
+            return;
+        }
+
         if (_press_state != pressType.press_right)
         {
             return;

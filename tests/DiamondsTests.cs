@@ -110,9 +110,13 @@ public class DiamondsTests
         Assert.Equal(1f, Alpha("ground/stop"));
         bool[] paused = Board();
         Run(30);
+        Hold("btnRight", 10);
+        Hold("btnLeft", 10);
         Assert.Equal(paused, Board());
         Click("start");
         Assert.Equal(0.3f, Alpha("ground/stop"));
+        Hold("btnRight", 4);
+        Assert.True(Paddle()[0] > 195);
         Run(30);
         Assert.NotEqual(paused, Board());
         Click("reset");
