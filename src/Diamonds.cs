@@ -248,8 +248,8 @@ class Diamonds : MoldBase
             }
         }
 
-        // Number of holes knocked into the wall, e.g. 8 rows gives 10 to 25; a hole may land on
-        // one already made and still count in _size.
+        // Number of holes knocked into the wall, e.g. 8 rows gives 10 to 25; a hole that lands on
+        // one already made takes nothing more from _size.
         int random = ra.Next(10, height * 10 / 3);
 
         int mx = 1;
@@ -262,9 +262,9 @@ class Diamonds : MoldBase
         {
             mx = ra.Next(0, width - 1);
             my = ra.Next(0, height - 1);
+            _size -= vmap[my, mx];
             vmap[my, mx] = 0;
             tm++;
-            _size--;
         }
     }
 

@@ -318,6 +318,7 @@ public class PanelManager : MonoBehaviour
         if (obj != null)
         {
             GameObject.Destroy(obj.gameObject);
+            obj.parent = Parent.parent;
         }
     }
     public void ClosePanel(EUILogicType uitype)
@@ -339,7 +340,8 @@ public class PanelManager : MonoBehaviour
         }
 
         // Fading panels are destroyed once the tween duration has passed, and their bg child is
-        // hidden at once.
+        // hidden at once. A closing panel leaves the parent at once, so a panel of the same name
+        // opened meanwhile is made anew.
         if (obj != null && EffectList.Contains(name) && normalUITweenAlpha != null)
         {
             TweenAlpha tlpha = obj.gameObject.GetComponent<TweenAlpha>();
@@ -359,6 +361,7 @@ public class PanelManager : MonoBehaviour
             {
                 obj.transform.Find("bg").gameObject.SetActive(false);
             }
+            obj.parent = Parent.parent;
         }
         else if (name.Equals("WaitLoadingUI") && obj != null)
         {
@@ -367,14 +370,16 @@ public class PanelManager : MonoBehaviour
         else if (obj != null)
         {
             GameObject.Destroy(obj.gameObject);
+            obj.parent = Parent.parent;
         }
     }
 
     IEnumerator destroyDelay(string name, float time)
     {
         yield return new WaitForSeconds(time);
-        // Looked up by name again. If the panel is already gone, nothing happens.
-        Transform panel = Parent.Find(name);
+        // Looked up by name again beside the parent, where ClosePanel moved it. If the panel is
+        // already gone, nothing happens.
+        Transform panel = Parent.parent.Find(name);
         if (panel != null)
         {
             GameObject.Destroy(panel.gameObject);
@@ -413,6 +418,7 @@ public class PanelManager : MonoBehaviour
         for (int i = Parent.childCount - 1; i >= 0; i--)
         {
             GameObject.Destroy(Parent.GetChild(i).gameObject);
+            Parent.GetChild(i).parent = Parent.parent;
         }
     }
 
@@ -424,6 +430,7 @@ public class PanelManager : MonoBehaviour
             if (Parent.GetChild(i).name != "LoadingUI")
             {
                 GameObject.Destroy(Parent.GetChild(i).gameObject);
+                Parent.GetChild(i).parent = Parent.parent;
             }
         }
 

@@ -68,7 +68,7 @@ public class UIMonoBehaviourBase : MonoBehaviour
         {
             DependResourceManager.Instance.CreateResource(_name, delegate ()
           {
-              if (loadfinish != null)
+              if (loadfinish != null && null != this)
               {
                   var go = ResourceManager.Instance.GetResource(_name);
                   loadfinish(go as GameObject);
@@ -116,6 +116,10 @@ public class UIMonoBehaviourBase : MonoBehaviour
         resourceList.Add(resource);
         ResourceManager.Instance.CreateResource(resource, (int id, object param) =>
         {
+            if (tex == null)
+            {
+                return;
+            }
             Texture texture = (Texture)ResourceManager.Instance.GetResource(resource);
             tex.mainTexture = texture;
         });
@@ -151,6 +155,10 @@ public class UIMonoBehaviourBase : MonoBehaviour
 
         ResourceManager.Instance.CreateResource(resource, (int id, object param) =>
         {
+            if (tex == null)
+            {
+                return;
+            }
             Texture texture = (Texture)ResourceManager.Instance.GetResource(resource);
             tex.mainTexture = texture;
             // Resizes the widget to the loaded texture's own pixel size.
@@ -164,6 +172,10 @@ public class UIMonoBehaviourBase : MonoBehaviour
         resourceList.Add(resource);
         ResourceManager.Instance.CreateResource(resource, (int id, object param) =>
         {
+            if (obj == null)
+            {
+                return;
+            }
             Texture texture = (Texture)ResourceManager.Instance.GetResource(resource);
             MeshRenderer renderer = obj.GetComponent<MeshRenderer>();
             // Reading renderer.material gives this renderer its own material copy, so other users
@@ -282,9 +294,10 @@ public class UIMonoBehaviourBase : MonoBehaviour
             ResourceManager.Instance.ReleaseResource(resourceList[i]);
         }
         resourceList.Clear();
-        // Found again by name so the logic drops its references to this object.
+        // Found again by name so the logic drops its references to this object, unless a panel of
+        // the same name opened since holds it.
         var uibase = UILogicManager.GetUILogic(gameObject.name);
-        if (uibase != null)
+        if (uibase != null && uibase.mono == this)
         {
             uibase.Destroy();
         }

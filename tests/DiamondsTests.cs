@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static GameFixture;
@@ -24,6 +25,8 @@ public class DiamondsTests
     {
         return Lit().Where(n => n > 50 && n <= 190).DefaultIfEmpty(0).Single();
     }
+
+    const BindingFlags Flags = BindingFlags.NonPublic | BindingFlags.Instance;
 
     static void Hold(string button, int frames)
     {
@@ -98,6 +101,23 @@ public class DiamondsTests
         int dark = Enumerable.Range(0, 200).Count(i => before[i] && !after[i]);
         // The ball left one cell; every other cell that went dark is a brick.
         Assert.Equal(100 * (dark - 1), Score());
+        Click("reset");
+    }
+
+    [Fact]
+    public void TheWallsBrickCountIsTheBricksShown()
+    {
+        // Holes are drawn at random and may fall on one already made; each new wall must still
+        // count only the bricks it shows, or it is rebuilt before it is cleared.
+        for (int i = 0; i < 10; i++)
+        {
+            object game = typeof(PlayManager).GetField("game", Flags).GetValue(Singleton<PlayManager>.Instance);
+            int size = (int)game.GetType().GetField("_size", Flags).GetValue(game);
+            Assert.Equal(Lit().Count(n => n <= 180), size);
+            Click("reset");
+            Choose(moldType.diamonds);
+            Click("start");
+        }
         Click("reset");
     }
 

@@ -61,9 +61,34 @@ public class PanelTests
         PanelManager.Instance.ClosePanel(EUILogicType.MessageBoxUI);
         Assert.False(panel.Find("bg").gameObject.activeSelf);
         Run(15);
-        Assert.NotNull(UIParent.Find("MessageBoxUI"));
+        Assert.True(panel != null);
         Run(20);
-        Assert.Null(UIParent.Find("MessageBoxUI"));
+        Assert.True(panel == null);
+    }
+
+    [Fact]
+    public void APanelReopenedBeforeTheClosedOneIsGoneStays()
+    {
+        PanelManager.Instance.CreatePanel(EUILogicType.GMUI);
+        PanelManager.Instance.ClosePanel("GMUI");
+        PanelManager.Instance.CreatePanel(EUILogicType.GMUI);
+        Run(1);
+        Assert.True(PanelManager.Instance.GetPanelState("GMUI"));
+        Assert.Same(UIParent.Find("GMUI").gameObject, GMUI.Instance.gameObject);
+
+        PanelManager.Instance.CreatePanel(EUILogicType.MessageBoxUI);
+        Run(15);
+        PanelManager.Instance.ClosePanel(EUILogicType.MessageBoxUI);
+        PanelManager.Instance.CreatePanel(EUILogicType.MessageBoxUI);
+        Run(40);
+        Assert.True(PanelManager.Instance.GetPanelState("MessageBoxUI"));
+        PanelManager.Instance.ForceCLosePanel("MessageBoxUI");
+        PanelManager.Instance.ForceCLosePanel("GMUI");
+        PanelManager.Instance.CreatePanel(EUILogicType.GMUI);
+        Run(1);
+        Assert.True(PanelManager.Instance.GetPanelState("GMUI"));
+        PanelManager.Instance.ForceCLosePanel("GMUI");
+        Run(1);
     }
 
     [Fact]
@@ -87,10 +112,14 @@ public class PanelTests
         {
             PanelManager.Instance.CreatePanel(EUILogicType.LoadingUI);
             PanelManager.Instance.CreatePanel(EUILogicType.GMUI);
+            GameObject closed = GMUI.Instance.gameObject;
             PanelManager.Instance.CloseAllPanelNotLoading();
+            PanelManager.Instance.CreatePanel(EUILogicType.GMUI);
             Run(1);
-            Assert.Equal(1, other.transform.childCount);
+            Assert.True(closed == null);
+            Assert.Equal(2, other.transform.childCount);
             Assert.True(PanelManager.Instance.GetPanelState("LoadingUI"));
+            Assert.True(PanelManager.Instance.GetPanelState("GMUI"));
             PanelManager.Instance.CloseAllPanel();
             Run(1);
             Assert.Equal(0, other.transform.childCount);
