@@ -53,9 +53,9 @@ public class UIMonoBehaviourBaseTests
     {
         object clip = null, package = null;
         mono.LoadAsset("turn_soundpkg", o => clip = o);
-        mono.LoadAsset("PopWordUI_uipkg", o => package = o);
+        mono.LoadAsset("GameSetUI_uipkg", o => package = o);
         Assert.Equal("turn_soundpkg", ((AudioClip)clip).name);
-        Assert.Equal("PopWordUI_uipkg", ((GameObject)package).name);
+        Assert.Equal("GameSetUI_uipkg", ((GameObject)package).name);
 
         UITexture tex = Child("tex").AddComponent<UITexture>();
         mono.SetUITexture(tex, "icon");
@@ -73,6 +73,7 @@ public class UIMonoBehaviourBaseTests
         Run(1);
         Assert.Null(ResourceManager.Instance.GetResource("icon"));
         Assert.Null(ResourceManager.Instance.GetResource("turn_soundpkg"));
+        Assert.Null(ResourceManager.Instance.GetResource("GameSetUI_uipkg"));
     }
 
     [Fact]
