@@ -106,7 +106,7 @@ class CrossBus : MoldBase
     {
     }
 
-    public override void Retate(bool state)
+    public override void Rotate(bool state)
     {
     }
 

@@ -168,7 +168,7 @@ class Diamonds : MoldBase
     {
     }
 
-    public override void Retate(bool state)
+    public override void Rotate(bool state)
     {
     }
 

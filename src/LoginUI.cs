@@ -60,7 +60,7 @@ public class LoginUI : UILogicBase
         mono.AddClick(transform.Find("btnList/sound").gameObject, SoundClick);
         mono.AddClick(transform.Find("btnList/start").gameObject, StartClick);
         mono.AddClick(transform.Find("btnList/option").gameObject, OptionClick);
-        mono.AddClick(transform.Find("btnList/btnTurning").gameObject, RetateClick);
+        mono.AddClick(transform.Find("btnList/btnTurning").gameObject, RotateClick);
         InitData();
     }
 
@@ -93,9 +93,9 @@ public class LoginUI : UILogicBase
     }
 
     /// <summary>旋转键</summary>
-    private void RetateClick(GameObject obj)
+    private void RotateClick(GameObject obj)
     {
-        Singleton<PlayManager>.Instance.Retate();
+        Singleton<PlayManager>.Instance.Rotate();
     }
 
     /// <summary>重新开始键</summary>

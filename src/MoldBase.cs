@@ -56,7 +56,7 @@ public abstract class MoldBase
     public abstract void Right(bool state);
     public abstract void Top(bool state);
     public abstract void Bottom(bool state);
-    public abstract void Retate(bool state);
+    public abstract void Rotate(bool state);
     public abstract void Reset();
     public abstract void Update();
     public abstract void GameOverShow();

@@ -218,7 +218,7 @@ public class MoldPreview : MoldBase
     public override void Bottom(bool state)
     {
     }
-    public override void Retate(bool state)
+    public override void Rotate(bool state)
     {
     }
     public override void Reset()

@@ -108,11 +108,11 @@ public class PlayManager
         }
     }
 
-    public void Retate()
+    public void Rotate()
     {
         if (game != null)
         {
-            game.Retate(true);
+            game.Rotate(true);
         }
     }
 
