@@ -27,7 +27,7 @@ class CrossBus : MoldBase
                 };
    
 
-    bool _frist = false;
+    bool _first = false;
     bool _gameover = false;
     int _showAction = 0;
     System.Random ra = new System.Random();
@@ -47,9 +47,9 @@ class CrossBus : MoldBase
 
     public override void PauseOrStart()
     {
-        if (!_frist)
+        if (!_first)
         {
-            _frist = true;
+            _first = true;
             // Next(0, 1) always returns 0, so the first car always starts in lane 0.
             _pos[0, 0] = ra.Next(0, 1);
             _pos[0, 1] = 4;

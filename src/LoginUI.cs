@@ -29,7 +29,7 @@ public class LoginUI : UILogicBase
         PanelManager.Instance.CreatePanel(EUILogicType.LoginUI);
 
     }
-    int boosStartSound;
+    int startSoundId;
 
     /// <summary>建立一个字典，一条123456789读条，对应cell界面物体 </summary>
     private Dictionary<int, GameObject> cells = new Dictionary<int, GameObject>();
@@ -192,7 +192,7 @@ public class LoginUI : UILogicBase
     }
 
     //更新展示
-    private void UpdateScene(int[] date)
+    private void UpdateScene(int[] data)
     {
         //默认显示，取消上次出现在显示界面上的方块格子
         try
@@ -203,13 +203,13 @@ public class LoginUI : UILogicBase
             {
                 isDisPlay = false;
             }
-            // The board holds 200 cells keyed 1..200 (10 wide by 20 high), while date is indexed
-            // from 0, so cell i+1 shows date[i]; date needs at least 200 entries or the index
+            // The board holds 200 cells keyed 1..200 (10 wide by 20 high), while data is indexed
+            // from 0, so cell i+1 shows data[i]; data needs at least 200 entries or the index
             // throws.
             for (int i = 0; i < 200/*1~200*/; ++i)
             {
                 // Any nonzero value shows the cell; zero hides it.
-                bool value = date[i] == 0 ? false : true;
+                bool value = data[i] != 0;
 
                 // Every cell is set each call, so blocks from the previous frame are cleared
                 // without a separate pass.
@@ -234,11 +234,11 @@ public class LoginUI : UILogicBase
     {
         // A stored id above zero means a start sound is still tracked; it is stopped and reset to
         // 0 so the next start or game-over sound never overlaps it.
-        if (boosStartSound > 0)
+        if (startSoundId > 0)
         {
-            AudioTools.StopSound(boosStartSound);
-            Debug.LogError("clear sound id=" + boosStartSound);
-            boosStartSound = 0;
+            AudioTools.StopSound(startSoundId);
+            Debug.LogError("clear sound id=" + startSoundId);
+            startSoundId = 0;
         }
     }
     private void PlayStartSound(moldType type)
@@ -249,8 +249,8 @@ public class LoginUI : UILogicBase
         if (Singleton<GameData>.Instance.sound)
         {
             // The returned id is kept so ClearPlaySound can stop this sound later.
-            boosStartSound = AudioTools.PlaySound("startplay_soundpkg", 1, 1);
-            Debug.LogError("play sound id=" + boosStartSound);
+            startSoundId = AudioTools.PlaySound("startplay_soundpkg", 1, 1);
+            Debug.LogError("play sound id=" + startSoundId);
         }
     }
 
@@ -289,11 +289,11 @@ public class LoginUI : UILogicBase
 
         if (Singleton<GameData>.Instance.sound)
         {
-            boosStartSound = AudioTools.PlaySound("start_soundpkg", 1, 1);
+            startSoundId = AudioTools.PlaySound("start_soundpkg", 1, 1);
             UISprite sprite = transform.Find("ground/sound").gameObject.GetComponent<UISprite>();
             sprite.color = new Color(0, 0, 0, 0.3f);
 
-            Debug.LogError("play sound id=" + boosStartSound);
+            Debug.LogError("play sound id=" + startSoundId);
         }
         else
         {
@@ -343,7 +343,7 @@ public class LoginUI : UILogicBase
             // read zero-based.
             for (int i = 0; i < 16; ++i)
             {
-                bool value = data[i] == 0 ? false : true;
+                bool value = data[i] != 0;
                 preShow[i + 1].SetActive(value);
             }
         }
@@ -391,10 +391,10 @@ public class LoginUI : UILogicBase
     /// <summary>更新游戏结束提示</summary>
     private void UpdateGameOver(int index, Color col)
     {
-        UILabel sprite = transform.Find("ground/gameover/value").gameObject.GetComponent<UILabel>();
-        if (sprite)
+        UILabel label = transform.Find("ground/gameover/value").gameObject.GetComponent<UILabel>();
+        if (label)
         {
-            sprite.color = col;
+            label.color = col;
         }
     }
     /// <summary>更新停止图标</summary>
@@ -612,16 +612,16 @@ public class LoginUI : UILogicBase
         }
 
         now_timepoint += Time.deltaTime;
-        UILabel sprite = transform.Find("ground/time/value").gameObject.GetComponent<UILabel>();
-        if (sprite)
+        UILabel label = transform.Find("ground/time/value").gameObject.GetComponent<UILabel>();
+        if (label)
         {
             // The label shows the system wall clock, not the counter above.
-            sprite.text = System.DateTime.Now.ToShortTimeString();
+            label.text = System.DateTime.Now.ToShortTimeString();
         }
     }
 
     //更新
-    private new void Update()
+    private void Update()
     {
         updateDateTime();
         Singleton<PlayManager>.Instance.Update();

@@ -158,10 +158,10 @@ public abstract class MoldBase
         Singleton<PlayManager>.Instance.GameOver();
         _showStop = true;
     }
-    protected void StartOrStop(bool _stop = false)
+    protected void StartOrStop(bool stop = false)
     {
         int state = 0;
-        if (_stop)
+        if (stop)
         {
             _run_timestamp = 0f;
             state = 1;

@@ -66,8 +66,8 @@ public class PanelManager : MonoBehaviour
 
                 // The shared fade tween is cached only here. If parent was assigned beforehand,
                 // this block never runs, normalUITweenAlpha stays null and no panel fades.
-                var norml = GameObject.Find("UIRoot_uipkg/Camera/normalUIEffect");
-                normalUITweenAlpha = norml.GetComponent<TweenAlpha>();
+                var normalEffect = GameObject.Find("UIRoot_uipkg/Camera/normalUIEffect");
+                normalUITweenAlpha = normalEffect.GetComponent<TweenAlpha>();
             }
 
             return parent;
@@ -148,8 +148,8 @@ public class PanelManager : MonoBehaviour
     {
         // Tip panels live under UITips, outside the main parent, so ClosePanel, HidePanel and the
         // close-all methods do not reach them.
-        GameObject newParnt = GameObject.Find("UIRoot_uipkg/Camera/UITips");
-        var obj = newParnt.transform.Find(name);
+        GameObject newParent = GameObject.Find("UIRoot_uipkg/Camera/UITips");
+        var obj = newParent.transform.Find(name);
         if (obj != null)
         {
             if (func != null)
@@ -175,7 +175,7 @@ public class PanelManager : MonoBehaviour
                GameObject obj1 = UnityEngine.Object.Instantiate(go) as GameObject;
                obj1.name = name;
                obj1.layer = LayerMask.NameToLayer("UI");
-               obj1.transform.parent = newParnt.transform;
+               obj1.transform.parent = newParent.transform;
                obj1.transform.localScale = Vector3.one;
                obj1.transform.localPosition = Vector3.zero;
                var uimono = obj1.AddComponent<UIMonoBehaviourBase>();
@@ -307,7 +307,7 @@ public class PanelManager : MonoBehaviour
         yield break;
     }
 
-    public void ForceCLosePanel(string name)
+    public void ForceClosePanel(string name)
     {
         Transform obj = Parent.Find(name);
         if (openListPanel.Contains(name) == true)
@@ -344,18 +344,18 @@ public class PanelManager : MonoBehaviour
         // opened meanwhile is made anew.
         if (obj != null && EffectList.Contains(name) && normalUITweenAlpha != null)
         {
-            TweenAlpha tlpha = obj.gameObject.GetComponent<TweenAlpha>();
-            if (tlpha == null)
+            TweenAlpha tween = obj.gameObject.GetComponent<TweenAlpha>();
+            if (tween == null)
             {
-                tlpha = obj.gameObject.AddComponent<TweenAlpha>();
+                tween = obj.gameObject.AddComponent<TweenAlpha>();
             }
-            tlpha.from = 1f;
-            tlpha.to = 0f;
-            tlpha.duration = normalUITweenAlpha.duration;
-            tlpha.animationCurve = normalUITweenAlpha.animationCurve;
-            tlpha.ResetToBeginning();
-            tlpha.PlayForward();
-            StartCoroutine(destroyDelay(name, tlpha.duration));
+            tween.from = 1f;
+            tween.to = 0f;
+            tween.duration = normalUITweenAlpha.duration;
+            tween.animationCurve = normalUITweenAlpha.animationCurve;
+            tween.ResetToBeginning();
+            tween.PlayForward();
+            StartCoroutine(destroyDelay(name, tween.duration));
 
             if (obj.transform.Find("bg") != null)
             {

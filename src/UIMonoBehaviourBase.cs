@@ -24,7 +24,7 @@ public class UIMonoBehaviourBase : MonoBehaviour
     List<string> resourceList = new List<string>();
 
     //遍历讲所有Label字体改成加粗+外边框
-    public void ChangLabel(Transform trans)
+    public void ChangeLabel(Transform trans)
     {
         CheckLabel(trans);
 
@@ -35,7 +35,7 @@ public class UIMonoBehaviourBase : MonoBehaviour
             CheckLabel(trans.GetChild(i));
             if (trans.GetChild(i).childCount > 0)
             {
-                ChangLabel(trans.GetChild(i));
+                ChangeLabel(trans.GetChild(i));
             }
         }
     }
@@ -287,8 +287,8 @@ public class UIMonoBehaviourBase : MonoBehaviour
     {
         // Releases the package PanelManager loaded for this panel, e.g. HeroInfoUI_uipkg for
         // HeroInfoUI.
-        var resouce = this.name + "_uipkg";
-        DependResourceManager.Instance.ReleaseResource(resouce);
+        var resource = this.name + "_uipkg";
+        DependResourceManager.Instance.ReleaseResource(resource);
         for (int i = 0; i < resourceList.Count; i++)
         {
             ResourceManager.Instance.ReleaseResource(resourceList[i]);

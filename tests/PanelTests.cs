@@ -46,7 +46,7 @@ public class PanelTests
             count += UIParent.GetChild(i).name == "GMUI" ? 1 : 0;
         }
         Assert.Equal(1, count);
-        PanelManager.Instance.ForceCLosePanel("GMUI");
+        PanelManager.Instance.ForceClosePanel("GMUI");
         Run(1);
         Assert.Null(UIParent.Find("GMUI"));
     }
@@ -82,12 +82,12 @@ public class PanelTests
         PanelManager.Instance.CreatePanel(EUILogicType.MessageBoxUI);
         Run(40);
         Assert.True(PanelManager.Instance.GetPanelState("MessageBoxUI"));
-        PanelManager.Instance.ForceCLosePanel("MessageBoxUI");
-        PanelManager.Instance.ForceCLosePanel("GMUI");
+        PanelManager.Instance.ForceClosePanel("MessageBoxUI");
+        PanelManager.Instance.ForceClosePanel("GMUI");
         PanelManager.Instance.CreatePanel(EUILogicType.GMUI);
         Run(1);
         Assert.True(PanelManager.Instance.GetPanelState("GMUI"));
-        PanelManager.Instance.ForceCLosePanel("GMUI");
+        PanelManager.Instance.ForceClosePanel("GMUI");
         Run(1);
     }
 
@@ -98,7 +98,7 @@ public class PanelTests
         PanelManager.Instance.ClosePanel("WaitLoadingUI");
         Run(1);
         Assert.False(UIParent.Find("WaitLoadingUI").gameObject.activeSelf);
-        PanelManager.Instance.ForceCLosePanel("WaitLoadingUI");
+        PanelManager.Instance.ForceClosePanel("WaitLoadingUI");
         Run(1);
     }
 

@@ -96,7 +96,7 @@ public class UIMonoBehaviourBaseTests
         GameObject inner = new GameObject("label");
         inner.transform.parent = deep.transform;
         UILabel label = inner.AddComponent<UILabel>();
-        mono.ChangLabel(mono.transform);
+        mono.ChangeLabel(mono.transform);
         Assert.Equal(FontStyle.Bold, label.fontStyle);
         Assert.Equal(UILabel.Effect.Outline, label.effectStyle);
         Object.Destroy(mono.gameObject);
