@@ -312,16 +312,13 @@ class CrossBus : MoldBase
         // Flattens vmap row by row: cell [r, c] goes to index r * Width + c.
         mapCache = new int[Height * Width];
         int fx = 0;
-        int fy;
-        int[,] fmap = vmap;
-        int ll = fmap.GetLength(0);
-        int rr = fmap.GetLength(1);
-        for (int i = 0; i < ll; i++)
+        int rows = vmap.GetLength(0);
+        int columns = vmap.GetLength(1);
+        for (int i = 0; i < rows; i++)
         {
-            for (int j = 0; j < rr; j++)
+            for (int j = 0; j < columns; j++)
             {
-                fy = fmap[i, j];
-                mapCache[fx] = fy;
+                mapCache[fx] = vmap[i, j];
                 fx++;
             }
         }

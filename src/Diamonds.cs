@@ -472,16 +472,13 @@ class Diamonds : MoldBase
 
     }
     bool empty() {
-        int x;
-        int[,] ff = vmap;
-        int ll = ff.GetLength(0);
-        int rr = ff.GetLength(1);
-        for (int i = 0; i < ll; i++)
+        int rows = vmap.GetLength(0);
+        int columns = vmap.GetLength(1);
+        for (int i = 0; i < rows; i++)
         {
-            for (int j = 0; j < rr; j++)
+            for (int j = 0; j < columns; j++)
             {
-                x = ff[i, j];
-                if(x!=0){
+                if(vmap[i, j]!=0){
                     return false;
                 }
             }
@@ -493,16 +490,13 @@ class Diamonds : MoldBase
         mapCache = null;
         mapCache = new int[Height * Width];
         int fx = 0;
-        int fy;
-        int[,] fmap = vmap;
-        int ll = fmap.GetLength(0);
-        int rr = fmap.GetLength(1);
-        for (int i = 0; i < ll; i++)
+        int rows = vmap.GetLength(0);
+        int columns = vmap.GetLength(1);
+        for (int i = 0; i < rows; i++)
         {
-            for (int j = 0; j < rr; j++)
+            for (int j = 0; j < columns; j++)
             {
-                fy = fmap[i, j];
-                mapCache[fx] = fy;
+                mapCache[fx] = vmap[i, j];
                 fx++;
             }
         }

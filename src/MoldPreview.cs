@@ -5,7 +5,7 @@ using UnityEngine;
 public class MoldPreview : MoldBase
 {
     static MoldPreview _instance = null;
-    private IDictionary<moldType, int[]> _abc = new Dictionary<moldType, int[]>();
+    private IDictionary<moldType, int[]> _typeNames = new Dictionary<moldType, int[]>();
     private IList<int[]> names = new List<int[]>();
     IDictionary<moldType, IList<int[]>> gifs = new Dictionary<moldType, IList<int[]>>();
     
@@ -87,7 +87,7 @@ public class MoldPreview : MoldBase
         int k = 0;
         foreach (moldType type in Singleton<PlayManager>.Instance.ShowTypes)
         {
-            _abc.Add(type, names[k]);
+            _typeNames.Add(type, names[k]);
             k++;
         }
         _type = Singleton<PlayManager>.Instance.Type;
@@ -190,8 +190,8 @@ public class MoldPreview : MoldBase
     protected void updateCacheMap()
     {
         Array.Clear(mapCache, 0, _size);
-        int[] gifs = _abc[_type];
-        foreach (int n in gifs)//a b c d
+        int[] name = _typeNames[_type];
+        foreach (int n in name)//a b c d
         {
             mapCache[n - 1] = 1;
         }
@@ -250,19 +250,19 @@ public class MoldPreview : MoldBase
         int cur = 0;
         int row = 0;
         int cache = 0;
-        if (gameover_index > 20)
+        if (gameover_index > height)
         {
-            row = gameover_index - 21;
+            row = gameover_index - height - 1;
             cache = 1;
         }
         else if (gameover_index > 0)
         {
-            row = 20 - gameover_index;
+            row = height - gameover_index;
             cache = 0;
         }
-        if (row >= 0 && row < 20)
+        if (row >= 0 && row < height)
         {
-            for (; cur < 10; cur++)
+            for (; cur < width; cur++)
             {
                 vmap[row, cur] = cache;
             }
@@ -270,11 +270,9 @@ public class MoldPreview : MoldBase
 
         gameover_index--;
         cur = 0;
-        int type;
         foreach (int n in vmap)//a b c d
         {
-            type = n;
-            mapCache[cur] = type;
+            mapCache[cur] = n;
             cur++;
         }
 
