@@ -172,13 +172,13 @@ public class PanelManager : MonoBehaviour
                    ShowPanel(name);
                    return;
                }
-               GameObject obj1 = UnityEngine.Object.Instantiate(go) as GameObject;
+               GameObject obj1 = UnityEngine.Object.Instantiate(go);
                obj1.name = name;
                obj1.layer = LayerMask.NameToLayer("UI");
                obj1.transform.parent = newParent.transform;
                obj1.transform.localScale = Vector3.one;
                obj1.transform.localPosition = Vector3.zero;
-               var uimono = obj1.AddComponent<UIMonoBehaviourBase>();
+               obj1.AddComponent<UIMonoBehaviourBase>();
                if (func != null)
                {
                    func();
@@ -216,11 +216,11 @@ public class PanelManager : MonoBehaviour
                     ShowPanel(name);
                     return;
                 }
-                GameObject obj1 = UnityEngine.Object.Instantiate(go) as GameObject;
+                GameObject obj1 = UnityEngine.Object.Instantiate(go);
                 obj1.name = name;
                 obj1.transform.localScale = Vector3.one;
 
-                var uimono = obj1.AddComponent<UIMonoBehaviourBase>();
+                obj1.AddComponent<UIMonoBehaviourBase>();
                 if (func != null)
                 {
                     func();
@@ -262,7 +262,7 @@ public class PanelManager : MonoBehaviour
         obj.transform.parent = Parent;
         obj.transform.localScale = Vector3.one;
         obj.transform.localPosition = Vector3.zero;
-        var uimono = obj.AddComponent<UIMonoBehaviourBase>();
+        obj.AddComponent<UIMonoBehaviourBase>();
 
 
         var scalescript = obj.GetComponent<UIScaleSizeForPad>();
